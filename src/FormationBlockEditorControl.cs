@@ -112,7 +112,7 @@ namespace ETW_Formations_Extractor
 
             // Positions are 1-based, so the first block shows 1 and the third shows 3.
             var formationBlockPosition = 0;
-            foreach (var formationBlock in formationBlocks)
+            foreach (FormationBlock formationBlock in formationBlocks)
             {
                 var dataRow = currentDataTable.NewRow();
 
@@ -191,7 +191,7 @@ namespace ETW_Formations_Extractor
 
                         // The table row at index n is matched to the (n+1)th block in enumeration
                         // order, so the table rows must stay in the same order as the blocks.
-                        foreach (var formationBlocksEntry in instanceOfFormationBlocks)
+                        foreach (FormationBlock formationBlocksEntry in instanceOfFormationBlocks)
                         {
                             formBlocksCountFound++;
                             rowPosition = GetRowIndex(e.Row) + 1;
@@ -408,7 +408,7 @@ namespace ETW_Formations_Extractor
             newFormationBlock = null;
             int formationBlockCount = 0;
             newFormationBlocksPosition = formationBlockCount + 1;
-            foreach (var formationBlocksEntry in instanceOfFormationBlocks)
+            foreach (FormationBlock formationBlocksEntry in instanceOfFormationBlocks)
             {
                 formationBlockCount++;
                 rowsCountFound = formationBlockCount;
