@@ -288,6 +288,8 @@ namespace ETW_Formations_Extractor
 
             instanceOfFormationsList = instanceOfGroupformations.ReplaceFormation(data.NewFormation, instanceOfFormationsList, instanceOfGroupformations.FormationsCount, formationNumber);
 
+            instanceOfGroupformations.OnModified();
+
             return instanceOfFormationsList;
         }
 
@@ -357,7 +359,7 @@ namespace ETW_Formations_Extractor
             this.cloneFormationInput.ShowDialog();
 
             // The list is replaced by whatever CloneFormation returns after the dialog closes.
-            instanceOfFormationsList = this.cloneFormationInput.CloneFormation(instanceOfGroupformations, instanceOfFormationsList);
+            TakeFormationsList(this.cloneFormationInput.CloneFormation(instanceOfGroupformations, instanceOfFormationsList));
         }
 
         private void deleteFormationButton_Click(object sender, EventArgs e)
@@ -367,7 +369,7 @@ namespace ETW_Formations_Extractor
             this.deleteFormationInput.ShowDialog();
 
             // The list is replaced by whatever DeleteFormation returns after the dialog closes.
-            instanceOfFormationsList = this.deleteFormationInput.DeleteFormation(instanceOfGroupformations, instanceOfFormationsList);
+            TakeFormationsList(this.deleteFormationInput.DeleteFormation(instanceOfGroupformations, instanceOfFormationsList));
         }
 
         private void editBlocksButton_Click(object sender, EventArgs e)
@@ -415,8 +417,22 @@ namespace ETW_Formations_Extractor
             // When the blocks window returns no formation, the list is left as it was.
             if (selectedFormation != null)
             {
-                instanceOfFormationsList = instanceOfGroupformations.ReplaceFormation(selectedFormation, instanceOfFormationsList, instanceOfGroupformations.FormationsCount, selectedFormationNumber);
+                TakeFormationsList(instanceOfGroupformations.ReplaceFormation(selectedFormation, instanceOfFormationsList, instanceOfGroupformations.FormationsCount, selectedFormationNumber));
             }
+        }
+
+        /// <summary>
+        /// A list other than the one held, as a dialog returns after OK, replaces it and marks the
+        /// file modified; Cancel returns the held list and changes nothing.
+        /// </summary>
+        private void TakeFormationsList(FormationsList formationsList)
+        {
+            if (formationsList == instanceOfFormationsList)
+                return;
+
+            instanceOfFormationsList = formationsList;
+
+            instanceOfGroupformations.OnModified();
         }
 
         protected override void Dispose(bool disposing)

@@ -39,6 +39,7 @@ namespace ETW_Formations_Extractor
             this.toolStripProgressBar = new System.Windows.Forms.ToolStripProgressBar();
             this.toolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
+            this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
             this.menuStrip.SuspendLayout();
             this.splitContainer.Panel1.SuspendLayout();
             this.splitContainer.SuspendLayout();
@@ -48,10 +49,11 @@ namespace ETW_Formations_Extractor
             // menuStrip
             // 
             this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.fileToolStripMenuItem});
+            this.fileToolStripMenuItem,
+            this.treeViewAdvControl.formationActionDropDownButton});
             this.menuStrip.Location = new System.Drawing.Point(0, 0);
             this.menuStrip.Name = "menuStrip";
-            this.menuStrip.Size = new System.Drawing.Size(1200, 24);
+            this.menuStrip.Size = new System.Drawing.Size(1500, 24);
             this.menuStrip.TabIndex = 0;
             this.menuStrip.Text = "menuStrip";
             // 
@@ -95,7 +97,7 @@ namespace ETW_Formations_Extractor
             this.splitContainer.Location = new System.Drawing.Point(0, 24);
             this.splitContainer.Name = "splitContainer";
             this.splitContainer.Panel1.Controls.Add(this.treeViewAdvControl);
-            this.splitContainer.Size = new System.Drawing.Size(1200, 654);
+            this.splitContainer.Size = new System.Drawing.Size(1500, 784);
             this.splitContainer.SplitterDistance = 400;
             this.splitContainer.TabIndex = 1;
             // 
@@ -104,17 +106,20 @@ namespace ETW_Formations_Extractor
             this.treeViewAdvControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.treeViewAdvControl.Location = new System.Drawing.Point(0, 0);
             this.treeViewAdvControl.Name = "treeViewAdvControl";
-            this.treeViewAdvControl.Size = new System.Drawing.Size(400, 654);
+            this.treeViewAdvControl.Size = new System.Drawing.Size(400, 784);
             this.treeViewAdvControl.TabIndex = 0;
+            this.treeViewAdvControl.exportFormationListToolStripMenuItem.Click += new System.EventHandler(this.exportFormationListToolStripMenuItem_Click);
+            this.treeViewAdvControl.extractAllToolStripMenuItem.Click += new System.EventHandler(this.extractAllToolStripMenuItem_Click);
+            this.treeViewAdvControl.editFormationToolStripMenuItem.Click += new System.EventHandler(this.editFormationToolStripMenuItem_Click);
             // 
             // statusStrip
             // 
             this.statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripProgressBar,
             this.toolStripStatusLabel});
-            this.statusStrip.Location = new System.Drawing.Point(0, 678);
+            this.statusStrip.Location = new System.Drawing.Point(0, 808);
             this.statusStrip.Name = "statusStrip";
-            this.statusStrip.Size = new System.Drawing.Size(1200, 22);
+            this.statusStrip.Size = new System.Drawing.Size(1500, 22);
             this.statusStrip.TabIndex = 2;
             this.statusStrip.Text = "statusStrip";
             // 
@@ -133,11 +138,16 @@ namespace ETW_Formations_Extractor
             // 
             this.openFileDialog.Filter = "Groupformations Bin Files (*.bin)|*.bin|All Files (*.*)|*.*";
             // 
+            // saveFileDialog
+            // 
+            this.saveFileDialog.DefaultExt = "txt";
+            this.saveFileDialog.Filter = "Text Files (*.txt)|*.txt|All Files (*.*)|*.*";
+            // 
             // FormationsExtractorForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1200, 700);
+            this.ClientSize = new System.Drawing.Size(1500, 830);
             this.Controls.Add(this.splitContainer);
             this.Controls.Add(this.statusStrip);
             this.Controls.Add(this.menuStrip);
@@ -167,5 +177,6 @@ namespace ETW_Formations_Extractor
         private System.Windows.Forms.ToolStripProgressBar toolStripProgressBar;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel;
         private System.Windows.Forms.OpenFileDialog openFileDialog;
+        private System.Windows.Forms.SaveFileDialog saveFileDialog;
     }
 }

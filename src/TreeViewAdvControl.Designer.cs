@@ -53,6 +53,12 @@ namespace ETW_Formations_Extractor
             this.formationTreeView.SelectedNode = null;
             this.formationTreeView.Size = new System.Drawing.Size(678, 1025);
             this.formationTreeView.TabIndex = 0;
+            this.formationTreeView.AllowDrop = true;
+            this.formationTreeView.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this._tree_ItemDrag);
+            this.formationTreeView.DragOver += new System.Windows.Forms.DragEventHandler(this._tree_DragOver);
+            this.formationTreeView.DragDrop += new System.Windows.Forms.DragEventHandler(this._tree_DragDrop);
+            this.formationTreeView.MouseDown += new System.Windows.Forms.MouseEventHandler(this.formationTreeView_MouseDown);
+            this.formationTreeView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.formationTreeView_MouseDoubleClick);
             //
             // formationActionMenuStrip
             //
@@ -117,10 +123,10 @@ namespace ETW_Formations_Extractor
 
         private Aga.Controls.Tree.TreeViewAdv formationTreeView;
         private System.Windows.Forms.ContextMenuStrip formationActionMenuStrip;
-        private System.Windows.Forms.ToolStripMenuItem exportFormationListToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem extractAllToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem editFormationToolStripMenuItem;
-        private System.Windows.Forms.ToolStripDropDownButton formationActionDropDownButton;
+        internal System.Windows.Forms.ToolStripMenuItem exportFormationListToolStripMenuItem;
+        internal System.Windows.Forms.ToolStripMenuItem extractAllToolStripMenuItem;
+        internal System.Windows.Forms.ToolStripMenuItem editFormationToolStripMenuItem;
+        internal System.Windows.Forms.ToolStripDropDownButton formationActionDropDownButton;
         private Aga.Controls.Tree.NodeControls.NodeTextBox itemsFormation;
     }
 }

@@ -257,6 +257,13 @@ namespace Aga.Controls.Tree
                 DoDragDrop(new DataObject(new TreeNodeAdv[] { SelectedNode }), allowedEffects);
         }
 
+        /// <summary>The dragged node is selected first, as a mouse-down on it selects it.</summary>
+        protected override void OnItemDrag(ItemDragEventArgs e)
+        {
+            SelectedNode = e.Item as TreeNodeAdv;
+            base.OnItemDrag(e);
+        }
+
         protected override void OnDragOver(DragEventArgs drgevent)
         {
             SetDropPosition(drgevent);

@@ -77,5 +77,22 @@ namespace ETW_Formations_Extractor.Tests
             File.WriteAllBytes(unknownHeader, new byte[] { 2, 0, 1, 0 });
             Assert.Equal("Unknown groupformations bin file format", Assert.Throws<Exception>(() => Load(unknownHeader)).Message);
         }
+
+        [Fact]
+        public void ExtractWritesEveryFormationBlockAndUnit()
+        {
+            string filepath = CopyOfTestFile();
+            string textFilepath = Path.ChangeExtension(filepath, ".txt");
+
+            Load(filepath).SaveToTxtFile(textFilepath);
+
+            string text = File.ReadAllText(textFilepath);
+            Assert.Contains("Name:\tSkirmish_Test", text);
+            Assert.Contains("Allowed Factions: britain; france; ", text);
+            Assert.Contains("Blocks in Virtual Block: 0;1;", text);
+            Assert.Contains("infantry_light\t\t0" + 0.5f.ToString().Substring(1), text);
+            Assert.Contains("any\t\t\t1", text);
+            Assert.Equal(2, text.Split(new[] { "Formation {" }, StringSplitOptions.None).Length - 1);
+        }
     }
 }
