@@ -254,12 +254,13 @@ namespace ETW_Formations_Extractor
 		/// <returns></returns>
 		public AllowedUnits AddAllowedUnit(FormationBlock block, AllowedUnits units)
 		{
-			// Stores the block and list, then appends the unit built by the OK button.
-			// newAllowedUnit is only assigned in OKbutton_Click, so this call is meant to follow a
-			// completed dialog.
+			// Stores the block and list, then appends the unit built by the OK button, once; after
+			// Cancel there is none, and the list is returned as it was.
 			instanceOfFormationBlock = block;
 			instanceOfAllowedUnits = units;
-			allowedUnitsCount = (int)block.AllowedUnitsCount;
+			allowedUnitsCount = units.Cast<AllowedUnit>().Count();
+			if (newAllowedUnit == null)
+				return units;
 
 			// The new unit's number is one past the current count, so it goes at the end: with 4
 			// allowed units it becomes number 5.
@@ -267,6 +268,7 @@ namespace ETW_Formations_Extractor
 			AllowedUnits newAllowedUnits =
 				instanceOfFormationBlock.AddAllowedUnit(newAllowedUnit, instanceOfAllowedUnits,
 					allowedUnitsCount, unitNumber);
+			newAllowedUnit = null;
 
 			return newAllowedUnits;
 		}

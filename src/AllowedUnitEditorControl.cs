@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace ETW_Formations_Extractor
@@ -22,19 +23,18 @@ namespace ETW_Formations_Extractor
         #region Internal Methods (1) 
 
         /// <summary>
-        /// Rebuilds the table, its columns and the binding from the given block and list. Columns
-        /// are added to the grid on every call, so calling it twice on one control adds a second
-        /// set.
+        /// Rebuilds the table, its columns and the binding from the given block and list. The grid's
+        /// columns are cleared first, so every call shows one set.
         /// </summary>
         internal void Open(FormationBlock block, AllowedUnits allowedUnits)
         {
             DataRow allowedUnitDataRow;
             dataGridView.DataSource = null;            
+            dataGridView.Columns.Clear();
             instanceOfFormationBlock = block;
             instanceOfAllowedUnits = allowedUnits;
-            // The count is taken from the block, not from the number of units enumerated, and then
-            // only moved by the add and delete handlers.
-            allowedUnitsCount = (int)block.AllowedUnitsCount;
+            // The count is the number of units in the list, not the block's stored count.
+            allowedUnitsCount = allowedUnits.Cast<AllowedUnit>().Count();
             currentDataSet = new DataSet(block.BlockNumber + "_Block_Units_DataSet");
             currentDataTable = new DataTable(block.BlockNumber + "_Block_Units_DataTable");
             string columName = "#";
@@ -202,10 +202,10 @@ namespace ETW_Formations_Extractor
             // list before showing.
             addAllowedUnitInput.Open(instanceOfFormationBlock, instanceOfAllowedUnits);
             addAllowedUnitInput.ShowDialog();
-            // The add runs after the dialog closes whatever its result, and the count is raised by
-            // one each time.
+            // The dialog adds a unit only after OK. Reopening shows the list as it now is and
+            // counts it again.
             instanceOfAllowedUnits = addAllowedUnitInput.AddAllowedUnit( instanceOfFormationBlock, instanceOfAllowedUnits);
-            allowedUnitsCount++;
+            Open(instanceOfFormationBlock, instanceOfAllowedUnits);
         }
 
 
@@ -288,9 +288,9 @@ namespace ETW_Formations_Extractor
         private AllowedUnits ReplaceData(uint unitClassID, float unitPriority, AllowedUnit oldAllowedUnit, int newUnitNumber)
         {
             var newAllowedUnit = new AllowedUnitWrite(unitClassID, unitPriority, oldAllowedUnit);
-            // The block's count is passed alongside the position so the replacement is made within
+            // The list's count is passed alongside the position so the replacement is made within
             // that many entries.
-            int layoutStage = (int)instanceOfFormationBlock.AllowedUnitsCount;
+            int layoutStage = allowedUnitsCount;
             AllowedUnits allowedUnits = instanceOfFormationBlock.ReplaceAllowedUnit(newAllowedUnit.NewAllowedUnit, instanceOfAllowedUnits, layoutStage, newUnitNumber);
             return allowedUnits;
         }
@@ -353,10 +353,9 @@ namespace ETW_Formations_Extractor
         {
             deleteAllowedUnitInput.Open(instanceOfFormationBlock, instanceOfAllowedUnits);
             deleteAllowedUnitInput.ShowDialog();
-            // The delete also runs regardless of the dialog result, and the count is lowered by
-            // one each time; the bound table is not rebuilt here.
+            // The dialog deletes only after OK; the grid is then reopened as after an add.
             instanceOfAllowedUnits = deleteAllowedUnitInput.DeleteAllowedUnit(instanceOfFormationBlock, instanceOfAllowedUnits);
-            allowedUnitsCount--;
+            Open(instanceOfFormationBlock, instanceOfAllowedUnits);
         }
 
 #endregion Private Methods 
@@ -366,8 +365,7 @@ namespace ETW_Formations_Extractor
         public FormationBlock InstanceOfFormationBlock { get { return instanceOfFormationBlock; } }
         public AllowedUnits InstanceOfAllowedUnits { get { return instanceOfAllowedUnits; } }
         /// <summary>
-        /// The int count is cast to uint, so a count taken below zero by deletes turns into a large
-        /// value.
+        /// The number of units in the edited list.
         /// </summary>
         public uint AllowedUnitsCount { get { return (uint)allowedUnitsCount; } }
 

@@ -4,6 +4,7 @@ namespace ETW_Formations_Extractor
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Drawing;
+	using System.Linq;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -77,9 +78,9 @@ namespace ETW_Formations_Extractor
 		{
 			instanceOfFormation = formation;
 			instanceOfFormationBlocks = blocks;
-			// The count comes from the formation, not from the array passed in, and the range
-			// check below depends on it.
-			formationBlocksCount = (int)formation.FormationBlocksCount;
+			// The count comes from the blocks passed in, not from the formation's stored count,
+			// and the range check below depends on it.
+			formationBlocksCount = blocks.Cast<FormationBlock>().Count();
 			FormationBlocks newFormationBlocks = instanceOfFormationBlocks;
 			// Valid positions run from 1 to count + 1, where count + 1 appends. With 5 blocks, 1
 			// to 6 are accepted. Anything else returns the list unchanged, including the initial 0

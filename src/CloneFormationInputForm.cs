@@ -4,6 +4,7 @@ namespace ETW_Formations_Extractor
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Drawing;
+	using System.Linq;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -170,7 +171,7 @@ namespace ETW_Formations_Extractor
 		{
 			instanceOfGroupformations = groupformations;
 			instanceOfFormationsList = formations;
-			formationsCount = groupformations.FormationsCount;
+			formationsCount = formations.Cast<Formation>().Count();
 			FormationsList newFormations = instanceOfFormationsList;
 			// Valid positions run from 1 to count + 1, where count + 1 appends. With 10
 			// formations, 1 to 11 are accepted. Any other value, including 0 before OK, returns

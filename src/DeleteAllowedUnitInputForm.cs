@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace ETW_Formations_Extractor
@@ -26,12 +27,15 @@ namespace ETW_Formations_Extractor
         {
             this.instanceOfFormationBlock = block;
             this.instanceOfAllowedUnits = units;
-            // Read from the block at call time, so a count that changed since the form was opened
+            // Counted from the list at call time, so a count that changed since the form was opened
             // is still honoured.
-            this.allowedUnitsCount = (int)block.AllowedUnitsCount;
-            // Uses whatever unitNumber the OK handler last stored; if OK was never accepted it is
-            // still 0, so entry 0 is the one passed on.
+            this.allowedUnitsCount = units.Cast<AllowedUnit>().Count();
+            // Only a position stored by OK is deleted, and only once; after Cancel, or before any
+            // OK, the list is returned as it was.
+            if (this.unitNumber <= 0)
+                return units;
             AllowedUnits returnValue = this.instanceOfFormationBlock.DeleteAllowedUnit(this.instanceOfAllowedUnits, this.allowedUnitsCount, this.unitNumber);
+            this.unitNumber = -1;
             return returnValue;
         }
 

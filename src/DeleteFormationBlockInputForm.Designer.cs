@@ -4,6 +4,7 @@ namespace ETW_Formations_Extractor
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
 
     public class DeleteFormationBlockInputForm : Form
@@ -47,13 +48,16 @@ namespace ETW_Formations_Extractor
         {
             instanceOfFormation = formation;
             instanceOfFormationBlocks = blocks;
-            formationBlocksCount = (int)formation.FormationBlocksCount;
+            formationBlocksCount = blocks.Cast<FormationBlock>().Count();
 
             FormationBlocks newblocks = instanceOfFormationBlocks;
 
             if (deletedBlockPositionNumber > 0)
             {
                 newblocks = instanceOfFormation.DeleteFormationBlock(instanceOfFormationBlocks, formationBlocksCount, deletedBlockPositionNumber);
+
+                // Reset so a later Cancel does not delete the same position again.
+                deletedBlockPositionNumber = -1;
             }
             return newblocks;
         }

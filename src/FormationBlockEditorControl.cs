@@ -22,7 +22,7 @@ namespace ETW_Formations_Extractor
         public Formation InstanceOfFormation { get { return instanceOfFormation; } }
         public FormationBlocks InstanceOfFormationBlocks { get { return instanceOfFormationBlocks; } }
         /// <summary>
-        /// This property returns the counter changed by clone and delete, not the formation's
+        /// This property returns the number of blocks in the edited list, not the formation's
         /// stored count.
         /// </summary>
         public uint FormationBlocksCount { get { return (uint)formationBlocksCount; } }
@@ -44,10 +44,11 @@ namespace ETW_Formations_Extractor
             // Unbinding first keeps the grid from showing the previous formation's table while its
             // columns are rebuilt for the new one.
             dataGridView.DataSource = null;
+            dataGridView.Columns.Clear();
 
             instanceOfFormation = formation;
             instanceOfFormationBlocks = formationBlocks;
-            formationBlocksCount = (int)formation.FormationBlocksCount;
+            formationBlocksCount = formationBlocks.Cast<FormationBlock>().Count();
 
             currentDataSet = new DataSet(formation.FormationName + "_Blocks_DataSet");
             currentDataTable = new DataTable(formation.FormationName + "_Blocks_DataTable");
@@ -312,7 +313,7 @@ namespace ETW_Formations_Extractor
             // The old block is passed along with the new field values, so whatever it holds that
             // is not listed here can be carried over into the new block.
             var newFormationBlock = new FormationBlockWrite(blockNumber, blockType, oldFormationBlock.UnknownInt2sCount, oldFormationBlock.UnknownInt2s, blockPriority, blockRelativeTo, unknownInt4b, interunitSpacing, unknownFloat6, xPosition, yPosition, unknownFloat9, unknownBoolean10, oldFormationBlock.AllowedUnitsCount, oldFormationBlock.AllowedUnits, oldFormationBlock);
-            uint blocksCount = instanceOfFormation.FormationBlocksCount;
+            uint blocksCount = (uint)formationBlocksCount;
             FormationBlocks formationBlocks = instanceOfFormation.ReplaceFormationBlock(newFormationBlock.NewFormationBlock, instanceOfFormationBlocks, (int)blocksCount, newBlockPosition);
             return formationBlocks;
         }
@@ -374,9 +375,9 @@ namespace ETW_Formations_Extractor
             cloneFormationBlockInput.Open(instanceOfFormation, instanceOfFormationBlocks);
             cloneFormationBlockInput.ShowDialog();
             instanceOfFormationBlocks = cloneFormationBlockInput.CloneFormationBlock(instanceOfFormation, instanceOfFormationBlocks);
-            // The counter is kept in step with the blocks by one after each dialog. It is passed
+            // Reopening shows the blocks as they now are and counts them again. The count is passed
             // on as the block count when allowed units are replaced.
-            formationBlocksCount++;
+            Open(instanceOfFormation, instanceOfFormationBlocks);
         }
 
         private void deleteBlockButton_Click(object sender, EventArgs e)
@@ -384,7 +385,7 @@ namespace ETW_Formations_Extractor
             deleteFormationBlockInput.Open(instanceOfFormation, instanceOfFormationBlocks);
             deleteFormationBlockInput.ShowDialog();
             instanceOfFormationBlocks = deleteFormationBlockInput.DeleteFormationBlock(instanceOfFormation, instanceOfFormationBlocks);
-            formationBlocksCount--;
+            Open(instanceOfFormation, instanceOfFormationBlocks);
         }
 
         private void editAllowedUnitsButton_Click(object sender, EventArgs e)

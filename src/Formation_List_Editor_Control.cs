@@ -64,6 +64,8 @@ namespace ETW_Formations_Extractor
             // is built.
             dataGridView.DataSource = null;
 
+            this.dataGridView.Columns.Clear();
+
             instanceOfGroupformations = groupformations;
 
             instanceOfFormationsList = formationsList;
@@ -286,7 +288,7 @@ namespace ETW_Formations_Extractor
         {
             FormationWrite data = new FormationWrite(formationName, formationPriority, formationType, countArtillery, countCavalry, countInfantry, oldFormation.AllowedFactionsCount, oldFormation.AllowedFactions, oldFormation.FormationBlocksCount, oldFormation.FormationBlocksList, oldFormation);
 
-            instanceOfFormationsList = instanceOfGroupformations.ReplaceFormation(data.NewFormation, instanceOfFormationsList, instanceOfGroupformations.FormationsCount, formationNumber);
+            instanceOfFormationsList = instanceOfGroupformations.ReplaceFormation(data.NewFormation, instanceOfFormationsList, instanceOfFormationsList.Cast<Formation>().Count(), formationNumber);
 
             instanceOfGroupformations.OnModified();
 
@@ -417,20 +419,20 @@ namespace ETW_Formations_Extractor
             // When the blocks window returns no formation, the list is left as it was.
             if (selectedFormation != null)
             {
-                TakeFormationsList(instanceOfGroupformations.ReplaceFormation(selectedFormation, instanceOfFormationsList, instanceOfGroupformations.FormationsCount, selectedFormationNumber));
+                TakeFormationsList(instanceOfGroupformations.ReplaceFormation(selectedFormation, instanceOfFormationsList, instanceOfFormationsList.Cast<Formation>().Count(), selectedFormationNumber));
             }
         }
 
         /// <summary>
-        /// A list other than the one held, as a dialog returns after OK, replaces it and marks the
-        /// file modified; Cancel returns the held list and changes nothing.
+        /// A list other than the one held, as a dialog returns after OK, replaces it, is shown in
+        /// the grid and marks the file modified; Cancel returns the held list and changes nothing.
         /// </summary>
         private void TakeFormationsList(FormationsList formationsList)
         {
             if (formationsList == instanceOfFormationsList)
                 return;
 
-            instanceOfFormationsList = formationsList;
+            Open(instanceOfGroupformations, formationsList);
 
             instanceOfGroupformations.OnModified();
         }

@@ -4,6 +4,7 @@ namespace ETW_Formations_Extractor
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
 
     public class DeleteFormationInputForm : Form
@@ -49,13 +50,16 @@ namespace ETW_Formations_Extractor
         {
             instanceOfGroupformations = groupformations;
             instanceOfFormationsList = formations;
-            formationsCount = groupformations.FormationsCount;
+            formationsCount = formations.Cast<Formation>().Count();
 
             FormationsList newFormations = instanceOfFormationsList;
 
             if (formationNumber > 0)
             {
                 newFormations = instanceOfGroupformations.DeleteFormation(instanceOfFormationsList, formationsCount, formationNumber);
+
+                // Reset so a later Cancel does not delete the same position again.
+                formationNumber = -1;
             }
             return newFormations;
         }
