@@ -171,7 +171,7 @@ namespace ETW_Formations_Extractor
             "43 naval_third_rate",
             "44 naval_xebec",
             "45 nobody",
-            "45 any"});
+            "46 any"});
 			this.unitNameComboBox.Location = new System.Drawing.Point(170, 26);
 			this.unitNameComboBox.Name = "unitNameComboBox";
 			this.unitNameComboBox.Size = new System.Drawing.Size(238, 21);
@@ -333,6 +333,9 @@ namespace ETW_Formations_Extractor
 		// Actions associated with changing the selection in a combobox.
 		private void unitNameComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			// Each entry starts with its code: "18 infantry_line" puts 18 in the number box, which
+			// OK reads as the new unit's class ID.
+			this.unitNumberTextBox.Text = ((string)this.unitNameComboBox.SelectedItem).Split(' ')[0];
 		}
 		#endregion
 	}

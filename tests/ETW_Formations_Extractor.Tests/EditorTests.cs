@@ -8,12 +8,14 @@ namespace ETW_Formations_Extractor.Tests
 {
     /// <summary>
     /// Drives the editors' buttons and answers the dialogs they show, as a user would: the dialog's
-    /// text boxes are filled, then OK or Cancel is clicked.
+    /// text boxes are filled, then OK or Cancel is clicked. An exception in the dialog closes it
+    /// and fails the test, where the program would exit.
     /// </summary>
     public static class Dialogs
     {
         internal static void Click(object owner, string button, Form dialog, string answer, params string[] textBoxValues)
         {
+            Exception error = null;
             EventHandler shown = null;
             shown = (sender, e) =>
             {
@@ -22,10 +24,16 @@ namespace ETW_Formations_Extractor.Tests
                 dialog.VisibleChanged -= shown;
                 for (int i = 0; i < textBoxValues.Length; i += 2)
                     dialog.Controls[textBoxValues[i]].Text = textBoxValues[i + 1];
-                dialog.BeginInvoke((Action)(() => ((Button)dialog.Controls[answer]).PerformClick()));
+                dialog.BeginInvoke((Action)(() =>
+                {
+                    try { ((Button)dialog.Controls[answer]).PerformClick(); }
+                    catch (Exception ex) { error = ex; dialog.Close(); }
+                }));
             };
             dialog.VisibleChanged += shown;
             MainWindowTests.Field<ToolStripButton>(owner, button).PerformClick();
+            if (error != null)
+                throw error;
         }
     }
 
@@ -115,6 +123,23 @@ namespace ETW_Formations_Extractor.Tests
 
                 Assert.Equal(3u, window.FormationBlockSelected.AllowedUnitsCount);
                 Assert.Equal(new uint[] { 18, 46, 0 }, window.FormationBlockSelected.AllowedUnits.Cast<AllowedUnit>().Select(u => u.UnitClassID));
+            }
+        }
+
+        [Fact]
+        public void PickingACategoryAddsAUnitOfItsCode()
+        {
+            Formation line = GroupformationsTests.Load(GroupformationsTests.CopyOfTestFile()).FormationsList.Cast<Formation>().First();
+            using (AllowedUnitsListForm window = new AllowedUnitsListForm())
+            {
+                window.Open(line, line.FormationBlocksList.Cast<FormationBlock>().First());
+                window.Show();
+                AllowedUnitEditorControl editor = MainWindowTests.Field<AllowedUnitEditorControl>(window, "allowedUnitEditorControl");
+
+                Dialogs.Click(editor, "addUnitButton", MainWindowTests.Field<Form>(editor, "addAllowedUnitInput"), "OKbutton", "unitNameComboBox", "46 any", "unitPriorityTextBox", "2");
+                MainWindowTests.Field<Button>(window, "OKbutton").PerformClick();
+
+                Assert.Equal("46 2.000000;", window.FormationBlockSelected.AllowedUnits.Cast<AllowedUnit>().Last().ToString());
             }
         }
     }
