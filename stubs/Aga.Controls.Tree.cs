@@ -109,12 +109,6 @@ namespace Aga.Controls.Tree
                 owner.OnChanged();
             }
 
-            protected override void SetItem(int index, Node item)
-            {
-                RemoveItem(index);
-                InsertItem(index, item);
-            }
-
             protected override void ClearItems()
             {
                 foreach (Node node in this)
