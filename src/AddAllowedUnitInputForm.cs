@@ -305,12 +305,14 @@ namespace ETW_Formations_Extractor
 		private void OKbutton_Click(object sender, EventArgs e)
 		{
 			// The strings hold the text boxes' contents only after their TextChanged has fired. An
-			// untouched box leaves a null string, and Parse throws on null or non-numeric text
-			// before the form closes.
-			uint thisName = UInt32.Parse(unitNumberString);
-			// Single.Parse follows the current culture, so the decimal separator it expects
+			// untouched box leaves a null string; that, or text that is not a number, leaves the
+			// dialog open and nothing is stored.
+			uint thisName;
+			// Single.TryParse follows the current culture, so the decimal separator it expects
 			// depends on the machine's settings.
-			float priority = Single.Parse(unitPriorityString);
+			float priority;
+			if (!UInt32.TryParse(unitNumberString, out thisName) || !Single.TryParse(unitPriorityString, out priority))
+				return;
 			newAllowedUnit = new AllowedUnit(thisName, priority);
 			newAllowedUnit.unitClassID = thisName;
 			newAllowedUnit.unitPriority = priority;

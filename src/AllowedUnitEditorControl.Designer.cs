@@ -6,7 +6,7 @@ namespace ETW_Formations_Extractor
 
             private void InitializeComponent()
             {
-                System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormationBlockEditorControl));
+                System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AllowedUnitEditorControl));
                 this.dataGridView = new System.Windows.Forms.DataGridView();
                 this.toolStrip = new System.Windows.Forms.ToolStrip();
                 this.addUnitButton = new System.Windows.Forms.ToolStripButton();
@@ -143,6 +143,11 @@ namespace ETW_Formations_Extractor
                 if (disposing && (components != null))
                 {
                     components.Dispose();
+                }
+                if (disposing)
+                {
+                    addAllowedUnitInput.Dispose();
+                    deleteAllowedUnitInput.Dispose();
                 }
                 base.Dispose(disposing);
             }

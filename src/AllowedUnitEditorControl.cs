@@ -220,8 +220,8 @@ namespace ETW_Formations_Extractor
             object changeItem = e.ProposedValue;
             // Changes raised while Open is filling the table are skipped because the grid's
             // DataSource is null until binding, and detached rows are not yet part of the table
-            // and have no index.
-            if (dataGridView.DataSource != null && e.Row.RowState != DataRowState.Detached)
+            // and have no index. A cleared cell is not written back either.
+            if (dataGridView.DataSource != null && e.Row.RowState != DataRowState.Detached && changeItem != DBNull.Value)
             {
                 int rowNumber;
                 // Only the code number (0) and priority (1) columns are written back; every other

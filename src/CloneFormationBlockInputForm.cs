@@ -129,14 +129,15 @@ namespace ETW_Formations_Extractor
 		/// </remarks>
 		private void OKbutton_Click(object sender, EventArgs e)
 		{
-			// Both boxes must have been edited and hold whole numbers. Otherwise int.Parse throws
-			// before the form closes and nothing is stored.
-			int firstName = int.Parse(templateBlockString);
-			int secondName = int.Parse(newBlockString);
+			// Both boxes must have been edited and hold whole numbers, and the first must match a
+			// block. Otherwise the dialog stays open and nothing is stored.
+			int firstName, secondName;
+			if (!int.TryParse(templateBlockString, out firstName) || !int.TryParse(newBlockString, out secondName)
+				|| firstName < 1 || firstName > instanceOfFormationBlocks.Cast<FormationBlock>().Count())
+				return;
 			int i = 0;
 			// Block numbers typed by the user are 1-based: entering 1 picks the first block in
-			// enumeration order. A number that matches no block leaves templateBlock as it was,
-			// which is null on first use.
+			// enumeration order.
 			foreach (FormationBlock block in instanceOfFormationBlocks)
 			{
 				i++;

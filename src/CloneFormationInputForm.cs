@@ -221,13 +221,14 @@ namespace ETW_Formations_Extractor
 		/// </remarks>
 		private void OKbutton_Click(object sender, EventArgs e)
 		{
-			// Both boxes must hold whole numbers. A box never edited leaves its string null, and
-			// int.Parse then throws before the form closes.
-			int firstName = int.Parse(formationNamedString);
-			int secondName = int.Parse(formationNumberString);
+			// Both boxes must hold whole numbers, and the first must match a formation. A box never
+			// edited leaves its string null; then, as for any other bad entry, the dialog stays open.
+			int firstName, secondName;
+			if (!int.TryParse(formationNamedString, out firstName) || !int.TryParse(formationNumberString, out secondName)
+				|| firstName < 1 || firstName > instanceOfFormationsList.Cast<Formation>().Count())
+				return;
 			int i = 0;
-			// Formation numbers typed by the user are 1-based in enumeration order. A number that
-			// matches no formation leaves formationNamed unchanged, which is null on first use.
+			// Formation numbers typed by the user are 1-based in enumeration order.
 			foreach (Formation FormationNamed in instanceOfFormationsList)
 			{
 				i++;

@@ -126,7 +126,7 @@ namespace ETW_Formations_Extractor
             "43 naval_third_rate",
             "44 naval_xebec",
             "45 nobody",
-            "45 any"});
+            "46 any"});
             this.unitNameComboBox.Location = new System.Drawing.Point(170, 26);
             this.unitNameComboBox.Name = "unitNameComboBox";
             this.unitNameComboBox.Size = new System.Drawing.Size(238, 21);

@@ -24,6 +24,12 @@ namespace ETW_Formations_Extractor
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                cloneFormationBlockInput.Dispose();
+                deleteFormationBlockInput.Dispose();
+                allowedUnitsListForm.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -162,8 +162,8 @@ namespace ETW_Formations_Extractor
             if (dataGridView.DataSource != null)
             {
                 // Rows made by NewRow but not yet added are Detached and have no block to update,
-                // so they are skipped.
-                if (e.Row.RowState != DataRowState.Detached)
+                // so they are skipped, as is a cleared cell.
+                if (e.Row.RowState != DataRowState.Detached && value != DBNull.Value)
                 {
                     var columnName = e.Column.ColumnName;
 

@@ -184,9 +184,9 @@ namespace ETW_Formations_Extractor
         {
             object value = e.ProposedValue;
             
-            // Edits to a row that is not yet added, or made while no data source is bound, are not
-            // written back to the list.
-            if (this.dataGridView.DataSource != null && e.Row.RowState != DataRowState.Detached)
+            // Edits to a row that is not yet added, made while no data source is bound, or that
+            // clear a cell, are not written back to the list.
+            if (this.dataGridView.DataSource != null && e.Row.RowState != DataRowState.Detached && value != DBNull.Value)
             {
                 // Only indexes 1 to 6 take the proposed value. Index 0 is the formation number, or
                 // a column name that is not recognised. Columns 7 and 8 map to indexes that are
@@ -442,6 +442,12 @@ namespace ETW_Formations_Extractor
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                cloneFormationInput.Dispose();
+                deleteFormationInput.Dispose();
+                formationBlocksListForm.Dispose();
             }
             base.Dispose(disposing);
         }

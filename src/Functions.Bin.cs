@@ -1,5 +1,6 @@
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace ETW_Formations_Extractor
@@ -112,7 +113,8 @@ namespace ETW_Formations_Extractor
                     bw.Write(block.yPosition);
                     bw.Write(block.unknownFloat9);
                     bw.Write(block.unknownBoolean10);
-                    bw.Write(block.allowedUnitsCount);
+                    // The count leaves out the class 45 units that WriteUnits skips.
+                    bw.Write((uint)block.AllowedUnits.Cast<AllowedUnit>().Count(unit => unit.UnitClassID != 45));
                     WriteUnits(block.AllowedUnits);
                 }
             }

@@ -48,54 +48,60 @@ namespace ETW_Formations_Extractor
 			FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.ReadWrite);
 			System.IO.BinaryReader binReader = new System.IO.BinaryReader(fs);
 
-			// grab first part of header
-			this.formationsCount = binReader.ReadUInt16();
-			this.magic16 = binReader.ReadUInt16();
-
-			if (magic16 != 0)
-				throw new Exception("Unknown groupformations bin file format");
-
-			
-			// Raised once the count is known, before any formation record is read.
-			OnHeaderLoaded();
-
-			// go to end of file
-			fs.Seek(0, SeekOrigin.End);
-			// write extra bytes at the end to make sorting function more reliable
-			// during load, these extra bytes are ignored
 			try
 			{
-				
-				for (int i = 0; i<4; i++)
-					fs.WriteByte(0x00);
-			}
-			catch (IOException ex)
-			{
-				Console.WriteLine(ex.Message + "File Error");
-			}
+				// grab first part of header
+				this.formationsCount = binReader.ReadUInt16();
+				this.magic16 = binReader.ReadUInt16();
 
-			// Formation records start right after the 4-byte header.
-			fs.Seek(0, SeekOrigin.Begin);
-			fs.Seek(4,SeekOrigin.Begin);
+				if (magic16 != 0)
+					throw new Exception("Unknown groupformations bin file format");
 
-			Formation[] formationsArray = new Formation[formationsCount];
-			// One record per counted formation, kept in file order; FormationLoaded fires once per
-			// record.
-			for (int i=0; i<formationsCount; i++)
-			{
-				FormationLoad loadFormation = new FormationLoad(fs);
-				Formation f = loadFormation.Formation;
-				formationsArray[i] = f;
-				OnFormationLoaded();
-			}
 			
-			// The fields are set only after every record has loaded, so a failed load keeps the
-			// previous array and list, though the count has already been replaced.
-			this.formationsArray = formationsArray;
-			this.formations = new FormationsList(formationsArray);
+				// Raised once the count is known, before any formation record is read.
+				OnHeaderLoaded();
 
-			binReader.Close();
-			fs.Close();
+				// go to end of file
+				fs.Seek(0, SeekOrigin.End);
+				// write extra bytes at the end to make sorting function more reliable
+				// during load, these extra bytes are ignored
+				try
+				{
+				
+					for (int i = 0; i<4; i++)
+						fs.WriteByte(0x00);
+				}
+				catch (IOException ex)
+				{
+					Console.WriteLine(ex.Message + "File Error");
+				}
+
+				// Formation records start right after the 4-byte header.
+				fs.Seek(0, SeekOrigin.Begin);
+				fs.Seek(4,SeekOrigin.Begin);
+
+				Formation[] formationsArray = new Formation[formationsCount];
+				// One record per counted formation, kept in file order; FormationLoaded fires once per
+				// record.
+				for (int i=0; i<formationsCount; i++)
+				{
+					FormationLoad loadFormation = new FormationLoad(fs);
+					Formation f = loadFormation.Formation;
+					formationsArray[i] = f;
+					OnFormationLoaded();
+				}
+			
+				// The fields are set only after every record has loaded, so a failed load keeps the
+				// previous array and list, though the count has already been replaced.
+				this.formationsArray = formationsArray;
+				this.formations = new FormationsList(formationsArray);
+			}
+			finally
+			{
+				// Closed on a failed load too, so the file is not left open.
+				binReader.Close();
+				fs.Close();
+			}
 			OnFinishedLoading();
 		}
 

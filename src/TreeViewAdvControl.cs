@@ -388,12 +388,12 @@ namespace ETW_Formations_Extractor
         /// <summary>
         /// Maps the numeric unit class to its display name; the trailing tabs pad names of
         /// different lengths so the ":    priority" suffix lines up in a column. IDs 45 and
-        /// anything above 46 have no branch, so formationValue keeps whatever the previous call
-        /// left in it, which is the last field label or unit name shown, not a blank.
+        /// anything above 46 have no branch, so their name is blank.
         /// </summary>
         Node AddAllowedUnit(Node parent, Formation formation, FormationBlock fb, AllowedUnit au)
         {
             formationItem = "Allowed Unit:";
+            formationValue = "";
             if (au.UnitClassID == 0) { formationValue = "artillery_fixed\t\t"; }
             if (au.UnitClassID == 1) { formationValue = "artillery_foot\t\t"; }
             if (au.UnitClassID == 2) { formationValue = "artillery_horse\t\t"; }

@@ -67,6 +67,21 @@ namespace ETW_Formations_Extractor.Tests
         }
 
         [Fact]
+        public void SaveLeavesAUnitOfClass45OutOfTheUnitsAndTheirCount()
+        {
+            string filepath = CopyOfTestFile();
+            Groupformations groupformations = Load(filepath);
+            FormationBlock block = groupformations.FormationsList.Cast<Formation>().First().FormationBlocksList.Cast<FormationBlock>().First();
+            block.allowedUnits = new AllowedUnits(new[] { new AllowedUnit(45, 2f), new AllowedUnit(18, 1f) });
+
+            groupformations.Save(groupformations.FormationsList);
+
+            Formation[] formations = Load(filepath).FormationsList.Cast<Formation>().ToArray();
+            Assert.Equal(new[] { "18 1.000000;" }, formations[0].FormationBlocksList.Cast<FormationBlock>().First().AllowedUnits.Cast<AllowedUnit>().Select(u => u.ToString()));
+            Assert.Equal("Skirmish_Test", formations[1].FormationName);
+        }
+
+        [Fact]
         public void LoadRejectsOtherExtensionsAndUnknownHeaders()
         {
             string textFile = Path.ChangeExtension(CopyOfTestFile(), ".txt");
@@ -76,6 +91,7 @@ namespace ETW_Formations_Extractor.Tests
             string unknownHeader = CopyOfTestFile();
             File.WriteAllBytes(unknownHeader, new byte[] { 2, 0, 1, 0 });
             Assert.Equal("Unknown groupformations bin file format", Assert.Throws<Exception>(() => Load(unknownHeader)).Message);
+            File.Open(unknownHeader, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
         }
 
         [Fact]

@@ -32,6 +32,20 @@ namespace ETW_Formations_Extractor.Tests
         }
 
         [Fact]
+        public void AUnitOfClass45ShowsOnlyItsPriorityInTheTree()
+        {
+            Groupformations groupformations = GroupformationsTests.Load(GroupformationsTests.CopyOfTestFile());
+            FormationBlock block = groupformations.FormationsList.Cast<Formation>().First().FormationBlocksList.Cast<FormationBlock>().First();
+            block.allowedUnits = new AllowedUnits(new[] { new AllowedUnit(45, 2f) });
+            using (TreeViewAdvControl control = new TreeViewAdvControl())
+            {
+                control.RefreshTree(groupformations, groupformations.FormationsList);
+
+                Assert.Equal(":    2", Field<TreeView>(control, "formationTreeView").Nodes[0].Nodes[0].Nodes[6].Nodes[0].Nodes[9].Nodes[0].Text);
+            }
+        }
+
+        [Fact]
         public void ExportFormationListWritesTheNamesBesideTheBin()
         {
             using (FormationsExtractorForm form = new FormationsExtractorForm())
