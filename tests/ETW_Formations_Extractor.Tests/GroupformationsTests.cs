@@ -91,7 +91,6 @@ namespace ETW_Formations_Extractor.Tests
             string unknownHeader = CopyOfTestFile();
             File.WriteAllBytes(unknownHeader, new byte[] { 2, 0, 1, 0 });
             Assert.Equal("Unknown groupformations bin file format", Assert.Throws<Exception>(() => Load(unknownHeader)).Message);
-            File.Open(unknownHeader, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
         }
 
         [Fact]
