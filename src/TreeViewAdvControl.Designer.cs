@@ -54,9 +54,9 @@ namespace ETW_Formations_Extractor
             this.formationTreeView.Size = new System.Drawing.Size(678, 1025);
             this.formationTreeView.TabIndex = 0;
             this.formationTreeView.AllowDrop = true;
-            this.formationTreeView.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this._tree_ItemDrag);
-            this.formationTreeView.DragOver += new System.Windows.Forms.DragEventHandler(this._tree_DragOver);
-            this.formationTreeView.DragDrop += new System.Windows.Forms.DragEventHandler(this._tree_DragDrop);
+            this.formationTreeView.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.formationTreeView_ItemDrag);
+            this.formationTreeView.DragOver += new System.Windows.Forms.DragEventHandler(this.formationTreeView_DragOver);
+            this.formationTreeView.DragDrop += new System.Windows.Forms.DragEventHandler(this.formationTreeView_DragDrop);
             this.formationTreeView.MouseDown += new System.Windows.Forms.MouseEventHandler(this.formationTreeView_MouseDown);
             this.formationTreeView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.formationTreeView_MouseDoubleClick);
             //
@@ -66,7 +66,7 @@ namespace ETW_Formations_Extractor
             this.exportFormationListToolStripMenuItem,
             this.extractAllToolStripMenuItem,
             this.editFormationToolStripMenuItem});
-            this.formationActionMenuStrip.Name = "packActionMenuStrip";
+            this.formationActionMenuStrip.Name = "formationActionMenuStrip";
             this.formationActionMenuStrip.Size = new System.Drawing.Size(210, 92);
             // 
             // exportFormationListToolStripMenuItem

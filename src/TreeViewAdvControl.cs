@@ -29,17 +29,17 @@ namespace ETW_Formations_Extractor
             model.Nodes.Clear();
             // The root must be added before any formation, because AddFormation attaches to
             // model.Root.Nodes[0].
-            Node rootNode = AddRoot(groupformations);
+            AddRoot(groupformations);
 
             foreach (Formation formation in formations)
             {
                 var formationNode = AddFormation(formation);
 
-                var formationPriorityNode = AddFormationPriority(formationNode, formation);
-                var formationTypeNode = AddFormationType(formationNode, formation);
-                var countArtilleryNode = AddCountArtillery(formationNode, formation);
-                var countCavalryNode = AddCountCavalry(formationNode, formation);
-                var countInfantryNode = AddCountInfantry(formationNode, formation);
+                AddFormationPriority(formationNode, formation);
+                AddFormationType(formationNode, formation);
+                AddCountArtillery(formationNode, formation);
+                AddCountCavalry(formationNode, formation);
+                AddCountInfantry(formationNode, formation);
                 var allowedFactionsCountNode = AddAllowedFactionsCount(formationNode, formation);
                 // The faction list is only walked when the stored count is nonzero; with a count
                 // of 0 the count node is shown with no children.
@@ -65,7 +65,6 @@ namespace ETW_Formations_Extractor
         {
             Node rootNode = new MyTextNode(Path.GetFileName(groupformations.Filepath));
             model.Root.Nodes.Add(rootNode);
-            TreeNodeAdv rootTreeNodeAdv = formationTreeView.FindNode(model.GetPath(rootNode));
             formationItem = "Bin Filepath: " + groupformations.Filepath;
             return rootNode;
         }
@@ -153,7 +152,7 @@ namespace ETW_Formations_Extractor
             AllowedFactions allowedFactions = formation.AllowedFactions;
             foreach (AllowedFaction af in allowedFactions)
             {
-                Node thisAllowedFaction = AddAllowedFaction(parent, formation, af);
+                AddAllowedFaction(parent, formation, af);
             }
         }
 
@@ -165,9 +164,9 @@ namespace ETW_Formations_Extractor
             formationItem = "Allowed Faction:";
             formationValue = "";
             formationValue = formationValue + af;
-            Node formationBlocksListNode = new MyTextNode(formationValue);
-            parent.Nodes.Add(formationBlocksListNode);
-            return formationBlocksListNode;
+            Node allowedFactionNode = new MyTextNode(formationValue);
+            parent.Nodes.Add(allowedFactionNode);
+            return allowedFactionNode;
         }
 
         Node AddFormationBlocksCount(Node parent, Formation formation)
@@ -187,7 +186,7 @@ namespace ETW_Formations_Extractor
             foreach (FormationBlock fb in formationBlocks)
             {
                 Node formationBlockNode = AddBlock(parent, formation, fb);
-                var blockType = AddBlockType(formationBlockNode, formation, fb);
+                AddBlockType(formationBlockNode, formation, fb);
 
                 // Block type 3 is the only type that lists the blocks it includes, so only it gets
                 // the "Blocks in Virtual Block" node and its children.
@@ -202,20 +201,20 @@ namespace ETW_Formations_Extractor
                 // details.
                 if (fb.UnknownInt2sCount == 0)
                 {
-                    var blockPriority = AddBlockPriority(formationBlockNode, formation, fb);
+                    AddBlockPriority(formationBlockNode, formation, fb);
                     // Block number 0 gets no "Block Relative To" node, so the first block is the
                     // only one shown without a relative-to entry.
                     if (fb.BlockNumber != 0)
                     {
-                        var blockRelativeTo = AddBlockRelativeTo(formationBlockNode, formation, fb);
+                        AddBlockRelativeTo(formationBlockNode, formation, fb);
                     }
-                    var unknownInt4b = AddUnknownInt4b(formationBlockNode, formation, fb);
-                    var interUnitSpacing = AddInterunitSpacing(formationBlockNode, formation, fb);
-                    var unknownFloat6 = AddUnknownFloat6(formationBlockNode, formation, fb);
-                    var xPosition = AddXPosition(formationBlockNode, formation, fb);
-                    var yPosition = AddYPosition(formationBlockNode, formation, fb);
-                    var unknownFloat9 = AddUnknownFloat9(formationBlockNode, formation, fb);
-                    var unknownBoolean10 = AddUnknownBoolean10(formationBlockNode, formation, fb);
+                    AddUnknownInt4b(formationBlockNode, formation, fb);
+                    AddInterunitSpacing(formationBlockNode, formation, fb);
+                    AddUnknownFloat6(formationBlockNode, formation, fb);
+                    AddXPosition(formationBlockNode, formation, fb);
+                    AddYPosition(formationBlockNode, formation, fb);
+                    AddUnknownFloat9(formationBlockNode, formation, fb);
+                    AddUnknownBoolean10(formationBlockNode, formation, fb);
                     var allowedUnitsCount = AddAllowedUnitsCount(formationBlockNode, formation, fb);
 
                     AddAllowedUnits(allowedUnitsCount, formation, fb);
@@ -262,7 +261,7 @@ namespace ETW_Formations_Extractor
             UnknownInt2s includedBlocks = fb.UnknownInt2s;
             foreach (UnknownInt2 ui2 in includedBlocks)
             {
-                Node blocksInVirtualBlockNode = AddUnknownInt2(parent, formation, fb, ui2);
+                AddUnknownInt2(parent, formation, fb, ui2);
             }
         }
 
@@ -381,7 +380,7 @@ namespace ETW_Formations_Extractor
             AllowedUnits allowedUnits = fb.AllowedUnits;
             foreach (AllowedUnit au in allowedUnits)
             {
-                Node allowedUnitNode = AddAllowedUnit(parent, formation, fb, au);
+                AddAllowedUnit(parent, formation, fb, au);
             }
         }
 
@@ -449,7 +448,7 @@ namespace ETW_Formations_Extractor
             return allowedUnitNode;
         }
 
-        private void _tree_ItemDrag(object sender, ItemDragEventArgs e)
+        private void formationTreeView_ItemDrag(object sender, ItemDragEventArgs e)
         {
             formationTreeView.DoDragDropSelectedNodes(DragDropEffects.Move);
         }
@@ -458,7 +457,7 @@ namespace ETW_Formations_Extractor
         /// Allows a drop only when no dragged node is the target parent or one of its ancestors;
         /// otherwise a node could be moved inside its own subtree.
         /// </summary>
-        private void _tree_DragOver(object sender, DragEventArgs e)
+        private void formationTreeView_DragOver(object sender, DragEventArgs e)
         {
 
             if (e.Data.GetDataPresent(typeof(TreeNodeAdv[])) && formationTreeView.DropPosition.Node != null)
@@ -503,7 +502,7 @@ namespace ETW_Formations_Extractor
         /// Moves the dragged model nodes. An Inside drop reparents each node under the target and
         /// expands the target so the moved nodes stay visible.
         /// </summary>
-        private void _tree_DragDrop(object sender, DragEventArgs e)
+        private void formationTreeView_DragDrop(object sender, DragEventArgs e)
         {
             formationTreeView.BeginUpdate();
             TreeNodeAdv[] nodes = (TreeNodeAdv[])e.Data.GetData(typeof(TreeNodeAdv[]));

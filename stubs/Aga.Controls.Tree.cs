@@ -24,13 +24,6 @@ namespace Aga.Controls.Tree
         public NodePosition Position { get; private set; }
     }
 
-    public class TreePath
-    {
-        public TreePath(Node[] fullPath) { FullPath = fullPath; }
-
-        public Node[] FullPath { get; private set; }
-    }
-
     public class Node
     {
         private string text;
@@ -138,15 +131,6 @@ namespace Aga.Controls.Tree
             if (StructureChanged != null)
                 StructureChanged(this, EventArgs.Empty);
         }
-
-        /// <summary>The path runs from the first level below the root down to the node.</summary>
-        public TreePath GetPath(Node node)
-        {
-            List<Node> path = new List<Node>();
-            for (; node != null && node != Root; node = node.Parent)
-                path.Insert(0, node);
-            return new TreePath(path.ToArray());
-        }
     }
 
     /// <summary>A shown node; Tag holds the model node it shows.</summary>
@@ -224,25 +208,6 @@ namespace Aga.Controls.Tree
         public new TreeNodeAdv GetNodeAt(Point point)
         {
             return base.GetNodeAt(point) as TreeNodeAdv;
-        }
-
-        public TreeNodeAdv FindNode(TreePath path)
-        {
-            if (changed)
-                Rebuild();
-            TreeNodeAdv found = null;
-            TreeNodeCollection nodes = Nodes;
-            foreach (Node node in path.FullPath)
-            {
-                found = null;
-                foreach (TreeNodeAdv treeNode in nodes)
-                    if (treeNode.Tag == node)
-                        found = treeNode;
-                if (found == null)
-                    return null;
-                nodes = found.Nodes;
-            }
-            return found;
         }
 
         public void DoDragDropSelectedNodes(DragDropEffects allowedEffects)
