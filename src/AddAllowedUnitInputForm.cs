@@ -236,7 +236,6 @@ namespace ETW_Formations_Extractor
 		{
 			instanceOfFormationBlock = block;
 			instanceOfAllowedUnits = allowedUnits;
-			AllowedUnits newAllowedUnitss = instanceOfAllowedUnits;
 
 		}
 
@@ -307,15 +306,13 @@ namespace ETW_Formations_Extractor
 			// The strings hold the text boxes' contents only after their TextChanged has fired. An
 			// untouched box leaves a null string; that, or text that is not a number, leaves the
 			// dialog open and nothing is stored.
-			uint thisName;
+			uint unitClassID;
 			// Single.TryParse follows the current culture, so the decimal separator it expects
 			// depends on the machine's settings.
 			float priority;
-			if (!UInt32.TryParse(unitNumberString, out thisName) || !Single.TryParse(unitPriorityString, out priority))
+			if (!UInt32.TryParse(unitNumberString, out unitClassID) || !Single.TryParse(unitPriorityString, out priority))
 				return;
-			newAllowedUnit = new AllowedUnit(thisName, priority);
-			newAllowedUnit.unitClassID = thisName;
-			newAllowedUnit.unitPriority = priority;
+			newAllowedUnit = new AllowedUnit(unitClassID, priority);
 
 			this.Close();
 		}

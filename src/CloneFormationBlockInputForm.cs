@@ -61,7 +61,6 @@ namespace ETW_Formations_Extractor
 		{
 			instanceOfFormation = formation;
 			instanceOfFormationBlocks = formationBlocks;
-			FormationBlocks newFormationBlocks = instanceOfFormationBlocks;
 		}
 
 
@@ -131,9 +130,9 @@ namespace ETW_Formations_Extractor
 		{
 			// Both boxes must have been edited and hold whole numbers, and the first must match a
 			// block. Otherwise the dialog stays open and nothing is stored.
-			int firstName, secondName;
-			if (!int.TryParse(templateBlockString, out firstName) || !int.TryParse(newBlockString, out secondName)
-				|| firstName < 1 || firstName > instanceOfFormationBlocks.Cast<FormationBlock>().Count())
+			int templateBlockNumber, newBlockNumber;
+			if (!int.TryParse(templateBlockString, out templateBlockNumber) || !int.TryParse(newBlockString, out newBlockNumber)
+				|| templateBlockNumber < 1 || templateBlockNumber > instanceOfFormationBlocks.Cast<FormationBlock>().Count())
 				return;
 			int i = 0;
 			// Block numbers typed by the user are 1-based: entering 1 picks the first block in
@@ -141,9 +140,9 @@ namespace ETW_Formations_Extractor
 			foreach (FormationBlock block in instanceOfFormationBlocks)
 			{
 				i++;
-				if (firstName == i) { templateBlock = block; }
+				if (templateBlockNumber == i) { templateBlock = block; }
 			}
-			newBlockPositionNumber = secondName;
+			newBlockPositionNumber = newBlockNumber;
 
 			this.Close();
 		}

@@ -157,7 +157,6 @@ namespace ETW_Formations_Extractor
 			// CloneFormation reads this count again, so the value used for the range check is the
 			// one current at clone time.
 			formationsCount = groupformations.FormationsCount;
-			FormationsList newFormations = instanceOfFormationsList;
 
 		}
 
@@ -223,18 +222,18 @@ namespace ETW_Formations_Extractor
 		{
 			// Both boxes must hold whole numbers, and the first must match a formation. A box never
 			// edited leaves its string null; then, as for any other bad entry, the dialog stays open.
-			int firstName, secondName;
-			if (!int.TryParse(formationNamedString, out firstName) || !int.TryParse(formationNumberString, out secondName)
-				|| firstName < 1 || firstName > instanceOfFormationsList.Cast<Formation>().Count())
+			int templateFormationNumber, newFormationNumber;
+			if (!int.TryParse(formationNamedString, out templateFormationNumber) || !int.TryParse(formationNumberString, out newFormationNumber)
+				|| templateFormationNumber < 1 || templateFormationNumber > instanceOfFormationsList.Cast<Formation>().Count())
 				return;
 			int i = 0;
 			// Formation numbers typed by the user are 1-based in enumeration order.
-			foreach (Formation FormationNamed in instanceOfFormationsList)
+			foreach (Formation formation in instanceOfFormationsList)
 			{
 				i++;
-				if (firstName == i) { formationNamed = FormationNamed; }
+				if (templateFormationNumber == i) { formationNamed = formation; }
 			}
-			formationNumber = secondName;
+			formationNumber = newFormationNumber;
 
 			this.Close();
 		}

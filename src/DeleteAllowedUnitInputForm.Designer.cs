@@ -36,7 +36,6 @@ namespace ETW_Formations_Extractor
             this.unitNumberTextBox = new System.Windows.Forms.TextBox();
             this.unitNameComboBox = new System.Windows.Forms.ComboBox();
             this.unitNameLabel = new System.Windows.Forms.Label();
-            this.Cancelbutton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // Cancelbutton

@@ -47,14 +47,14 @@ namespace ETW_Formations_Extractor
 
         private void OKbutton_Click(object sender, EventArgs e)
         {
-            int tempInt;
+            int selectedUnitNumber;
             // Text that is empty, null or not a whole number leaves the dialog open and unitNumber
             // unchanged.
-            if (!int.TryParse(this.unitNumberString, out tempInt))
+            if (!int.TryParse(this.unitNumberString, out selectedUnitNumber))
             {
                 return;
             }
-            this.unitNumber = tempInt;
+            this.unitNumber = selectedUnitNumber;
             this.Close();
         }
 

@@ -40,7 +40,6 @@ namespace ETW_Formations_Extractor
         {
             instanceOfFormation = formation;
             instanceOfFormationBlocks = formationBlocks;
-            FormationBlocks blocks = instanceOfFormationBlocks;
         }
 
         //delete formation block number procedure

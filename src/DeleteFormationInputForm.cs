@@ -41,7 +41,6 @@ namespace ETW_Formations_Extractor
             instanceOfGroupformations = groupformations;
             instanceOfFormationsList = formations;
             formationsCount = groupformations.FormationsCount;
-            FormationsList formationsList = instanceOfFormationsList;
         }
 
 
