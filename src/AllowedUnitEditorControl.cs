@@ -37,40 +37,39 @@ namespace ETW_Formations_Extractor
             allowedUnitsCount = allowedUnits.Cast<AllowedUnit>().Count();
             currentDataSet = new DataSet(block.BlockNumber + "_Block_Units_DataSet");
             currentDataTable = new DataTable(block.BlockNumber + "_Block_Units_DataTable");
-            string columName = "#";
+            string columnName = "#";
             // The hidden "#" column keeps grid column 0 out of view, so grid column 1 is the order
             // number column that the row-header option hides and paints.
-            currentDataTable.Columns.Add(new DataColumn(columName, System.Type.GetType("System.UInt32")));
+            currentDataTable.Columns.Add(new DataColumn(columnName, System.Type.GetType("System.UInt32")));
             var proposedColumn0 = new DataGridViewTextBoxColumn();
             proposedColumn0.DataPropertyName = "#";
             proposedColumn0.Visible = false;
             dataGridView.Columns.Add(proposedColumn0);
-            int layoutStage;
             // Column names must match the strings used when filling rows and in AssignFieldIndex;
             // renaming one here breaks both.
-            for (layoutStage = 0; layoutStage < 4; layoutStage++)
+            for (int i = 0; i < 4; i++)
             {
-                if (layoutStage == 0)
-                    columName = "Unit Category Order Number";
-                if (layoutStage == 1)
-                    columName = "Unit Category ETW Code Number";
-                if (layoutStage == 2)
-                    columName = "Unit Category Name";
-                if (layoutStage == 3)
-                    columName = "Unit Category Priority";
-                var dataColumn = new DataColumn(columName);
-                if (layoutStage == 0)
+                if (i == 0)
+                    columnName = "Unit Category Order Number";
+                if (i == 1)
+                    columnName = "Unit Category ETW Code Number";
+                if (i == 2)
+                    columnName = "Unit Category Name";
+                if (i == 3)
+                    columnName = "Unit Category Priority";
+                var dataColumn = new DataColumn(columnName);
+                if (i == 0)
                     dataColumn.DataType = System.Type.GetType("System.UInt32");
-                if (layoutStage == 1)
+                if (i == 1)
                     dataColumn.DataType = System.Type.GetType("System.UInt32");
-                if (layoutStage == 2)
+                if (i == 2)
                     dataColumn.DataType = System.Type.GetType("System.String");
-                if (layoutStage == 3)
+                if (i == 3)
                     dataColumn.DataType = System.Type.GetType("System.Single");
                 currentDataTable.Columns.Add(dataColumn);
                 var proposedColumn = new DataGridViewAutoFilter.DataGridViewAutoFilterTextBoxColumn();
-                proposedColumn.DataPropertyName = columName;
-                proposedColumn.HeaderText = columName;                
+                proposedColumn.DataPropertyName = columnName;
+                proposedColumn.HeaderText = columnName;                
                 dataGridView.Columns.Add(proposedColumn);                
             }            
             currentDataSet.Tables.Add(currentDataTable);
@@ -250,11 +249,10 @@ namespace ETW_Formations_Extractor
                                 unitPriority = currentAllowedUnit.UnitPriority;
                             // The 1-based order number is passed as the position to replace, so
                             // the first row replaces unit 1.
-                            var redundant = allowedUnitOrderNumber;
                             // The returned list replaces instanceOfAllowedUnits while the foreach
                             // is still walking the old instance; no further match is possible
                             // after this row, since only one order number equals rowNumber.
-                            instanceOfAllowedUnits = ReplaceData(unitClassID, unitPriority, currentAllowedUnit, redundant);
+                            instanceOfAllowedUnits = ReplaceData(unitClassID, unitPriority, currentAllowedUnit, allowedUnitOrderNumber);
                         }
                     }
                 }
@@ -264,18 +262,17 @@ namespace ETW_Formations_Extractor
 
         private int AssignFieldIndex(string uniqueColumnName)
         {
-            int layoutStage = -1;
-            string Field = uniqueColumnName;
-            switch (Field)
+            int fieldIndex = -1;
+            switch (uniqueColumnName)
             {
                 case "Unit Category ETW Code Number":
-                    layoutStage = 0;
+                    fieldIndex = 0;
                     break;
                 case "Unit Category Priority":
-                    layoutStage = 1;
+                    fieldIndex = 1;
                     break;
             }
-            return layoutStage;
+            return fieldIndex;
         }
 
 
@@ -290,8 +287,7 @@ namespace ETW_Formations_Extractor
             var newAllowedUnit = new AllowedUnitWrite(unitClassID, unitPriority, oldAllowedUnit);
             // The list's count is passed alongside the position so the replacement is made within
             // that many entries.
-            int layoutStage = allowedUnitsCount;
-            AllowedUnits allowedUnits = instanceOfFormationBlock.ReplaceAllowedUnit(newAllowedUnit.NewAllowedUnit, instanceOfAllowedUnits, layoutStage, newUnitNumber);
+            AllowedUnits allowedUnits = instanceOfFormationBlock.ReplaceAllowedUnit(newAllowedUnit.NewAllowedUnit, instanceOfAllowedUnits, allowedUnitsCount, newUnitNumber);
             return allowedUnits;
         }
 
