@@ -313,8 +313,7 @@ namespace ETW_Formations_Extractor
             // The old block is passed along with the new field values, so whatever it holds that
             // is not listed here can be carried over into the new block.
             var newFormationBlock = new FormationBlockWrite(blockNumber, blockType, oldFormationBlock.UnknownInt2sCount, oldFormationBlock.UnknownInt2s, blockPriority, blockRelativeTo, unknownInt4b, interunitSpacing, unknownFloat6, xPosition, yPosition, unknownFloat9, unknownBoolean10, oldFormationBlock.AllowedUnitsCount, oldFormationBlock.AllowedUnits, oldFormationBlock);
-            uint blocksCount = (uint)formationBlocksCount;
-            FormationBlocks formationBlocks = instanceOfFormation.ReplaceFormationBlock(newFormationBlock.NewFormationBlock, instanceOfFormationBlocks, (int)blocksCount, newBlockPosition);
+            FormationBlocks formationBlocks = instanceOfFormation.ReplaceFormationBlock(newFormationBlock.NewFormationBlock, instanceOfFormationBlocks, formationBlocksCount, newBlockPosition);
             return formationBlocks;
         }
 
@@ -334,7 +333,7 @@ namespace ETW_Formations_Extractor
                     // This centres the text vertically. For example, a 22 pixel cell with a 13
                     // pixel font is inset by 4.5 pixels at the top and at the bottom.
                     float sizeFHeight = System.Convert.ToSingle(e.CellBounds.Height - dataGridView.DefaultCellStyle.Font.Height) / 2;
-                    RectangleF headerBounds = (RectangleF)e.CellBounds;
+                    RectangleF headerBounds = e.CellBounds;
                     headerBounds.Inflate(0, -sizeFHeight);
                     headerBounds.X = headerBounds.X + 5;
                     headerBounds.Width = headerBounds.Width - 5;
