@@ -67,16 +67,6 @@ namespace ETW_Formations_Extractor
 			formation = new Formation(formationName, formationPriority, formationType,
 				countArtillery, countCavalry, countInfantry, allowedFactionsCount, allowedFactions,
 				formationBlocksCount, formationBlocksList);
-			formation.formationName = formationName;
-			formation.formationPriority = formationPriority;
-			formation.formationType = formationType;
-			formation.countArtillery = countArtillery;
-			formation.countCavalry = countCavalry;
-			formation.countInfantry = countInfantry;
-			formation.allowedFactionsCount = allowedFactionsCount;
-			formation.allowedFactions = allowedFactions;
-			formation.formationBlocksCount = formationBlocksCount;
-			formation.formationBlocksList = formationBlocksList;
 		}
 
 		private void ReadFormationName(BinaryReader br)
@@ -115,7 +105,7 @@ namespace ETW_Formations_Extractor
 
 		private void ReadAllowedFactions(BinaryReader br)
 		{
-			AllowedFaction[] allowedFaction = new AllowedFaction[allowedFactionsCount];
+			AllowedFaction[] allowedFactionsArray = new AllowedFaction[allowedFactionsCount];
 
 			// An allowedFactionsCount of 0 gives an empty array, and no bytes are read here.
 			for (int n = 0; n < allowedFactionsCount; n++)
@@ -128,11 +118,10 @@ namespace ETW_Formations_Extractor
 				string allowedFactionName = Encoding.Unicode.GetString(br.ReadBytes(numBytesAll));
 
 				///Create a new allowed faction based on AllowedFaction class.
-				AllowedFaction allowedFactions = new AllowedFaction(allowedFactionName);
-				allowedFactions.name = allowedFactionName;
-				allowedFaction[n] = allowedFactions; //  The nicely formatted text.
+				AllowedFaction allowedFaction = new AllowedFaction(allowedFactionName);
+				allowedFactionsArray[n] = allowedFaction; //  The nicely formatted text.
 			}
-			allowedFactions = new AllowedFactions(allowedFaction);
+			allowedFactions = new AllowedFactions(allowedFactionsArray);
 		}
 
 		///ETW's formations.bin file lists the count of the formation blocks.
@@ -144,7 +133,7 @@ namespace ETW_Formations_Extractor
 		private void ReadFormationBlocks(BinaryReader br)
 		{
 			//  Generate formation block list array
-			FormationBlock[] formationBlock = new FormationBlock[formationBlocksCount];
+			FormationBlock[] formationBlocksArray = new FormationBlock[formationBlocksCount];
 
 			//  Loop through to get each formation block.
 			// Here, the formationBlockCount is used as a counter to loop through the logic,
@@ -209,7 +198,7 @@ namespace ETW_Formations_Extractor
 				else
 					unknownInt2sCount = 0;
 
-				UnknownInt2[] unknownInt2 = new UnknownInt2[unknownInt2sCount];
+				UnknownInt2[] unknownInt2sArray = new UnknownInt2[unknownInt2sCount];
 				// reads list of unknownInt2s into code. These will be rewritten to file
 				// on save after edits, if present. Otherwise unknowInt2Count is zero,
 				//  and list is not written.
@@ -218,14 +207,13 @@ namespace ETW_Formations_Extractor
 					for (int k = 0; k < unknownInt2sCount; k++)
 					{
 						uint unknownInt2Read = br.ReadUInt32();
-						UnknownInt2 unknownInt2s = new UnknownInt2(unknownInt2Read);
-						unknownInt2s.int2 = unknownInt2Read;
-						unknownInt2[k] = unknownInt2s;
+						UnknownInt2 unknownInt2 = new UnknownInt2(unknownInt2Read);
+						unknownInt2sArray[k] = unknownInt2;
 					}
 					// In this branch nothing after the UnknownInt2 list is read from the stream.
 					// Every other field gets a fixed default, and the block gets exactly one
 					// allowed unit.
-					UnknownInt2s blockUnknownInt2s = new UnknownInt2s(unknownInt2);
+					UnknownInt2s blockUnknownInt2s = new UnknownInt2s(unknownInt2sArray);
 
 					// Now, write the variables for the unknownInt2s condition.
 					// Initial float, forces blocks to right (I think)
@@ -261,49 +249,31 @@ namespace ETW_Formations_Extractor
 						// Class 45 and priority 0 are fixed values here, not read from the file.
 						uint unitClassID = 45;
 						AllowedUnit allowedUnitForOne = new AllowedUnit(unitClassID, unitPriority);
-						allowedUnitForOne.unitClassID = unitClassID;
-						allowedUnitForOne.unitPriority = unitPriority;
 						//  Store in list.
 						allowedUnitForOnes[r] = allowedUnitForOne;
 					}
 					AllowedUnits allowedUnitForOnesList = new AllowedUnits(allowedUnitForOnes);
 
-					FormationBlock formationBlocks = new FormationBlock(blockNumber, blockType,
+					FormationBlock formationBlock = new FormationBlock(blockNumber, blockType,
 						unknownInt2sCount, blockUnknownInt2s,
 						blockPriority, blockRelativeTo, unknownInt4b, interunitSpacing, unknownFloat6, xPosition, yPosition, unknownFloat9, unknownBoolean10,
 						allowedUnitsCount, allowedUnitForOnesList);
-					formationBlocks.blockNumber = blockNumber;
-					formationBlocks.blockType = blockType;
-					formationBlocks.unknownInt2sCount = unknownInt2sCount;
-					formationBlocks.unknownInt2s = blockUnknownInt2s;
-					formationBlocks.blockPriority = blockPriority;
-					formationBlocks.blockRelativeTo = blockRelativeTo;
-					formationBlocks.unknownInt4b = unknownInt4b;
-					formationBlocks.interunitSpacing = interunitSpacing;
-					formationBlocks.unknownFloat6 = unknownFloat6;
-					formationBlocks.xPosition = xPosition;
-					formationBlocks.yPosition = yPosition;
-					formationBlocks.unknownFloat9 = unknownFloat9;
-					formationBlocks.unknownBoolean10 = unknownBoolean10;
-					formationBlocks.allowedUnitsCount = allowedUnitsCount;
-					formationBlocks.allowedUnits = allowedUnitForOnesList;
 
 					//  Add unit to list
-					formationBlock[n] = formationBlocks;
+					formationBlocksArray[n] = formationBlock;
 				}
 
 				else //when unknownInt2sCount = 0 go here.
 				{
 					// read the UnknownInt2 variables values as integers
-					unknownInt2 = new UnknownInt2[unknownInt2sCount];
+					unknownInt2sArray = new UnknownInt2[unknownInt2sCount];
 					for (int k = 0; k < unknownInt2sCount; k++)
 					{
 						uint unknownInt2Read = br.ReadUInt32();
-						UnknownInt2 unknownInt2s = new UnknownInt2(unknownInt2Read);
-						unknownInt2s.int2 = unknownInt2Read;
-						unknownInt2[k] = unknownInt2s;
+						UnknownInt2 unknownInt2 = new UnknownInt2(unknownInt2Read);
+						unknownInt2sArray[k] = unknownInt2;
 					}
-					UnknownInt2s blockUnknownInt2s = new UnknownInt2s(unknownInt2);
+					UnknownInt2s blockUnknownInt2s = new UnknownInt2s(unknownInt2sArray);
 
 					//  Looks like this might be random padding, not sure. Can't see any pattern.
 					//  No critical, so just skip for now.
@@ -391,7 +361,7 @@ namespace ETW_Formations_Extractor
 					br.BaseStream.Seek(undoOfReads3, SeekOrigin.Current);
 					//Previous Available Unit values are read with backward addition, by multiplying with original number  Weird but works.
 					uint allowedUnitsCount = br.ReadUInt32();
-					AllowedUnit[] allowedUnitForOne = new AllowedUnit[allowedUnitsCount];
+					AllowedUnit[] allowedUnitForOnes = new AllowedUnit[allowedUnitsCount];
 					//  Loop through to get each allowed unit.
 					for (int r = 0; r < allowedUnitsCount; r++)
 					{
@@ -400,46 +370,29 @@ namespace ETW_Formations_Extractor
 						// Each allowed unit is 8 bytes, a float priority followed by a UInt32
 						// class ID, in that order: 3 units take 24 bytes.
 						uint unitClassID = br.ReadUInt32();
-						AllowedUnit allowedUnitForOnes = new AllowedUnit(unitClassID, unitPriority);
-						allowedUnitForOnes.unitClassID = unitClassID;
-						allowedUnitForOnes.unitPriority = unitPriority;
+						AllowedUnit allowedUnitForOne = new AllowedUnit(unitClassID, unitPriority);
 
 						//  Store in list.
-						allowedUnitForOne[r] = allowedUnitForOnes;
+						allowedUnitForOnes[r] = allowedUnitForOne;
 
 					} // end of allowed units reading loop.
-					AllowedUnits allowedUnitForOnesList = new AllowedUnits(allowedUnitForOne);
+					AllowedUnits allowedUnitForOnesList = new AllowedUnits(allowedUnitForOnes);
 
 					//  Add unit to list
-					FormationBlock formationBlocks = new FormationBlock(blockNumber, blockType,
+					FormationBlock formationBlock = new FormationBlock(blockNumber, blockType,
 						unknownInt2sCount, blockUnknownInt2s, blockPriority, blockRelativeTo, unknownInt4b,
 						interunitSpacing, unknownFloat6, xPosition, yPosition, unknownFloat9, unknownBoolean10,
 						allowedUnitsCount, allowedUnitForOnesList);
 
-					formationBlocks.blockNumber = blockNumber;
-					formationBlocks.blockType = blockType;
-					formationBlocks.unknownInt2sCount = unknownInt2sCount;
-					formationBlocks.unknownInt2s = blockUnknownInt2s;
-					formationBlocks.blockPriority = blockPriority;
-					formationBlocks.blockRelativeTo = blockRelativeTo;
-					formationBlocks.unknownInt4b = unknownInt4b;
-					formationBlocks.interunitSpacing = interunitSpacing;
-					formationBlocks.unknownFloat6 = unknownFloat6;
-					formationBlocks.xPosition = xPosition;
-					formationBlocks.yPosition = yPosition;
-					formationBlocks.unknownFloat9 = unknownFloat9;
-					formationBlocks.unknownBoolean10 = unknownBoolean10;
-					formationBlocks.allowedUnitsCount = allowedUnitsCount;
-					formationBlocks.allowedUnits = allowedUnitForOnesList;
 
 					//  Add unit to list
-					formationBlock[n] = formationBlocks;
+					formationBlocksArray[n] = formationBlock;
 				}
 			} // end of formation block reading loop.
 
 			// The array always has formationBlocksCount slots, even when the loop broke early, so
 			// trailing entries can be null.
-			formationBlocksList = new FormationBlocks(formationBlock);
+			formationBlocksList = new FormationBlocks(formationBlocksArray);
 
 		}
 	}
