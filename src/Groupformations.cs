@@ -47,7 +47,7 @@ namespace ETW_Formations_Extractor
         {
             this.isModified = false;
             FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.ReadWrite);
-            System.IO.BinaryReader binReader = new System.IO.BinaryReader(fs);
+            BinaryReader binReader = new BinaryReader(fs);
 
             try
             {
@@ -168,7 +168,7 @@ namespace ETW_Formations_Extractor
         private void WriteHeader(int formationsCount, string fileName)
         {
             FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Write);
-            System.IO.BinaryWriter bw = new BinaryWriter(fs);
+            BinaryWriter bw = new BinaryWriter(fs);
         
             fs.Seek(0,SeekOrigin.Begin);
             // At the beginning of the file, we write the nr of formations in the bin
@@ -197,18 +197,18 @@ namespace ETW_Formations_Extractor
             if (formationsArray.Length == formationsCount+1)
                 throw new ArgumentException("Formations Array is already full.");
 
-            Formation[] formation = new Formation[formationsCount];
-            formationsArray.CopyTo(formation, 0);
+            Formation[] tempFormationsArray = new Formation[formationsCount];
+            formationsArray.CopyTo(tempFormationsArray, 0);
             Formation[] formationReturned = new Formation[formationsCount + 1];
 
             for (int i = 0; i < formationNumber; i++)
             {
-                formationReturned[i] = formation[i];
+                formationReturned[i] = tempFormationsArray[i];
             }
             formationReturned[formationNumber] = formationNamed;
             for (int i = formationNumber; i < formationsCount; i++)
             {
-                formationReturned[i+1] = formation[i];
+                formationReturned[i+1] = tempFormationsArray[i];
             }
             return formationReturned;
         }
@@ -227,13 +227,13 @@ namespace ETW_Formations_Extractor
 
         private Formation[] ReplaceFormationInArray(Formation formationNamed, Formation[] formationsArray, int formationsCount, int formationNumber)
         {
-            Formation[] formation = new Formation[formationsCount];
-            formationsArray.CopyTo(formation, 0);
+            Formation[] tempFormationsArray = new Formation[formationsCount];
+            formationsArray.CopyTo(tempFormationsArray, 0);
 
             int i = formationNumber -1;
-            formation[i] = formationNamed;
+            tempFormationsArray[i] = formationNamed;
 
-            return formation;
+            return tempFormationsArray;
         }
 
         /// <summary>
@@ -250,17 +250,17 @@ namespace ETW_Formations_Extractor
 
         private Formation[] DeleteFormationFromArray(Formation[] formationsArray, int formationsCount, int formationNumber)
         {
-            Formation[] formation = new Formation[formationsCount];
-            formationsArray.CopyTo(formation, 0);
+            Formation[] tempFormationsArray = new Formation[formationsCount];
+            formationsArray.CopyTo(tempFormationsArray, 0);
             Formation[] formationReturned = new Formation[formationsCount - 1];
 
             for (int i = 0; i < formationNumber - 1; i++)
             {
-                formationReturned[i] = formation[i];
+                formationReturned[i] = tempFormationsArray[i];
             }
             for (int i = formationNumber; i < formationsCount; i++)
             {
-                formationReturned[i - 1] = formation[i];
+                formationReturned[i - 1] = tempFormationsArray[i];
             }
             return formationReturned;
         }
