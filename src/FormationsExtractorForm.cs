@@ -43,11 +43,11 @@ namespace ETW_Formations_Extractor
         internal void OpenFile(string filepath)
         {
             Groupformations loadedGroupformations = new Groupformations();
-            loadedGroupformations.HeaderLoaded += new EventHandler(this.groupformations_HeaderWritten);
-            loadedGroupformations.FormationLoaded += new EventHandler(this.groupformations_FormationWritten);
+            loadedGroupformations.HeaderLoaded += new EventHandler(this.groupformations_HeaderLoadedOrWritten);
+            loadedGroupformations.FormationLoaded += new EventHandler(this.groupformations_FormationLoadedOrWritten);
             loadedGroupformations.FinishedLoading += new EventHandler(this.groupformations_FinishedLoading);
-            loadedGroupformations.HeaderAndCommentWritten += new EventHandler(this.groupformations_HeaderWritten);
-            loadedGroupformations.FormationWritten += new EventHandler(this.groupformations_FormationWritten);
+            loadedGroupformations.HeaderAndCommentWritten += new EventHandler(this.groupformations_HeaderLoadedOrWritten);
+            loadedGroupformations.FormationWritten += new EventHandler(this.groupformations_FormationLoadedOrWritten);
             loadedGroupformations.Modified += new EventHandler(this.groupformations_Modified);
             try
             {
@@ -130,13 +130,13 @@ namespace ETW_Formations_Extractor
         /// <summary>
         /// Both a load and an extract report their header first, then each formation.
         /// </summary>
-        private void groupformations_HeaderWritten(object sender, EventArgs e)
+        private void groupformations_HeaderLoadedOrWritten(object sender, EventArgs e)
         {
             toolStripProgressBar.Maximum = ((Groupformations)sender).FormationsCount;
             toolStripProgressBar.Value = 0;
         }
 
-        private void groupformations_FormationWritten(object sender, EventArgs e)
+        private void groupformations_FormationLoadedOrWritten(object sender, EventArgs e)
         {
             toolStripProgressBar.PerformStep();
         }
