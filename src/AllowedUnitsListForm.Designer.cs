@@ -82,13 +82,13 @@ namespace ETW_Formations_Extractor
             splitContainer1.SplitterDistance = 582;
             splitContainer1.TabIndex = 4;
             // 
-            // FormationBlocksListForm
+            // AllowedUnitsListForm
             // 
             AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             ClientSize = new System.Drawing.Size(1171, 650);
             Controls.Add(splitContainer1);
-            Name = "FormationBlocksListForm";
+            Name = "AllowedUnitsListForm";
             Text = "FormationBlocksListForm";
             splitContainer1.Panel2.ResumeLayout(false);
             splitContainer1.ResumeLayout(false);

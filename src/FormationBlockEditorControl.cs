@@ -332,9 +332,9 @@ namespace ETW_Formations_Extractor
 
                     // This centres the text vertically. For example, a 22 pixel cell with a 13
                     // pixel font is inset by 4.5 pixels at the top and at the bottom.
-                    float sizeFHeight = System.Convert.ToSingle(e.CellBounds.Height - dataGridView.DefaultCellStyle.Font.Height) / 2;
+                    float gap = System.Convert.ToSingle(e.CellBounds.Height - dataGridView.DefaultCellStyle.Font.Height) / 2;
                     RectangleF headerBounds = e.CellBounds;
-                    headerBounds.Inflate(0, -sizeFHeight);
+                    headerBounds.Inflate(0, -gap);
                     headerBounds.X = headerBounds.X + 5;
                     headerBounds.Width = headerBounds.Width - 5;
                     e.Graphics.DrawString(strRowNumber, dataGridView.DefaultCellStyle.Font, Brushes.Black, headerBounds);

@@ -308,11 +308,11 @@ namespace ETW_Formations_Extractor
 
                 // This is the vertical padding that centres one line of text. For example, a 22 px
                 // cell with a 13 px font gives 4.5 px above and below.
-                float iPad = Convert.ToSingle(e.CellBounds.Height - this.dataGridView.DefaultCellStyle.Font.Height) / 2;
+                float gap = Convert.ToSingle(e.CellBounds.Height - this.dataGridView.DefaultCellStyle.Font.Height) / 2;
 
                 RectangleF newBounds = e.CellBounds;
 
-                newBounds.Inflate(0, -iPad);
+                newBounds.Inflate(0, -gap);
 
                 // This leaves a 5 px left margin inside the header.
                 newBounds.X += 5; newBounds.Width -= 5;
